@@ -1,0 +1,82 @@
+#pragma warning disable 1591
+
+using System;
+using Antlr4.Runtime;
+using Antlr4.Runtime.Atn;
+using Antlr4.Runtime.Misc;
+using DFA = Antlr4.Runtime.Dfa.DFA;
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("ANTLR", "4.7.1")]
+[System.CLSCompliant(false)]
+public interface IStandardLuaListener : Antlr4.Runtime.Tree.IParseTreeListener {
+	void EnterChunk([NotNull] StandardLuaParser.ChunkContext context);
+	void ExitChunk([NotNull] StandardLuaParser.ChunkContext context);
+	void EnterBlock([NotNull] StandardLuaParser.BlockContext context);
+	void ExitBlock([NotNull] StandardLuaParser.BlockContext context);
+	void EnterStat([NotNull] StandardLuaParser.StatContext context);
+	void ExitStat([NotNull] StandardLuaParser.StatContext context);
+	void EnterRetstat([NotNull] StandardLuaParser.RetstatContext context);
+	void ExitRetstat([NotNull] StandardLuaParser.RetstatContext context);
+	void EnterLabel([NotNull] StandardLuaParser.LabelContext context);
+	void ExitLabel([NotNull] StandardLuaParser.LabelContext context);
+	void EnterFuncname([NotNull] StandardLuaParser.FuncnameContext context);
+	void ExitFuncname([NotNull] StandardLuaParser.FuncnameContext context);
+	void EnterVarlist([NotNull] StandardLuaParser.VarlistContext context);
+	void ExitVarlist([NotNull] StandardLuaParser.VarlistContext context);
+	void EnterNamelist([NotNull] StandardLuaParser.NamelistContext context);
+	void ExitNamelist([NotNull] StandardLuaParser.NamelistContext context);
+	void EnterExplist([NotNull] StandardLuaParser.ExplistContext context);
+	void ExitExplist([NotNull] StandardLuaParser.ExplistContext context);
+	void EnterExp([NotNull] StandardLuaParser.ExpContext context);
+	void ExitExp([NotNull] StandardLuaParser.ExpContext context);
+	void EnterPrefixexp([NotNull] StandardLuaParser.PrefixexpContext context);
+	void ExitPrefixexp([NotNull] StandardLuaParser.PrefixexpContext context);
+	void EnterFunctioncall([NotNull] StandardLuaParser.FunctioncallContext context);
+	void ExitFunctioncall([NotNull] StandardLuaParser.FunctioncallContext context);
+	void EnterVarOrExp([NotNull] StandardLuaParser.VarOrExpContext context);
+	void ExitVarOrExp([NotNull] StandardLuaParser.VarOrExpContext context);
+	void EnterVar([NotNull] StandardLuaParser.VarContext context);
+	void ExitVar([NotNull] StandardLuaParser.VarContext context);
+	void EnterVarSuffix([NotNull] StandardLuaParser.VarSuffixContext context);
+	void ExitVarSuffix([NotNull] StandardLuaParser.VarSuffixContext context);
+	void EnterNameAndArgs([NotNull] StandardLuaParser.NameAndArgsContext context);
+	void ExitNameAndArgs([NotNull] StandardLuaParser.NameAndArgsContext context);
+	void EnterArgs([NotNull] StandardLuaParser.ArgsContext context);
+	void ExitArgs([NotNull] StandardLuaParser.ArgsContext context);
+	void EnterFunctiondef([NotNull] StandardLuaParser.FunctiondefContext context);
+	void ExitFunctiondef([NotNull] StandardLuaParser.FunctiondefContext context);
+	void EnterFuncbody([NotNull] StandardLuaParser.FuncbodyContext context);
+	void ExitFuncbody([NotNull] StandardLuaParser.FuncbodyContext context);
+	void EnterParlist([NotNull] StandardLuaParser.ParlistContext context);
+	void ExitParlist([NotNull] StandardLuaParser.ParlistContext context);
+	void EnterTableconstructor([NotNull] StandardLuaParser.TableconstructorContext context);
+	void ExitTableconstructor([NotNull] StandardLuaParser.TableconstructorContext context);
+	void EnterFieldlist([NotNull] StandardLuaParser.FieldlistContext context);
+	void ExitFieldlist([NotNull] StandardLuaParser.FieldlistContext context);
+	void EnterField([NotNull] StandardLuaParser.FieldContext context);
+	void ExitField([NotNull] StandardLuaParser.FieldContext context);
+	void EnterFieldsep([NotNull] StandardLuaParser.FieldsepContext context);
+	void ExitFieldsep([NotNull] StandardLuaParser.FieldsepContext context);
+	void EnterOperatorOr([NotNull] StandardLuaParser.OperatorOrContext context);
+	void ExitOperatorOr([NotNull] StandardLuaParser.OperatorOrContext context);
+	void EnterOperatorAnd([NotNull] StandardLuaParser.OperatorAndContext context);
+	void ExitOperatorAnd([NotNull] StandardLuaParser.OperatorAndContext context);
+	void EnterOperatorComparison([NotNull] StandardLuaParser.OperatorComparisonContext context);
+	void ExitOperatorComparison([NotNull] StandardLuaParser.OperatorComparisonContext context);
+	void EnterOperatorStrcat([NotNull] StandardLuaParser.OperatorStrcatContext context);
+	void ExitOperatorStrcat([NotNull] StandardLuaParser.OperatorStrcatContext context);
+	void EnterOperatorAddSub([NotNull] StandardLuaParser.OperatorAddSubContext context);
+	void ExitOperatorAddSub([NotNull] StandardLuaParser.OperatorAddSubContext context);
+	void EnterOperatorMulDivMod([NotNull] StandardLuaParser.OperatorMulDivModContext context);
+	void ExitOperatorMulDivMod([NotNull] StandardLuaParser.OperatorMulDivModContext context);
+	void EnterOperatorBitwise([NotNull] StandardLuaParser.OperatorBitwiseContext context);
+	void ExitOperatorBitwise([NotNull] StandardLuaParser.OperatorBitwiseContext context);
+	void EnterOperatorUnary([NotNull] StandardLuaParser.OperatorUnaryContext context);
+	void ExitOperatorUnary([NotNull] StandardLuaParser.OperatorUnaryContext context);
+	void EnterOperatorPower([NotNull] StandardLuaParser.OperatorPowerContext context);
+	void ExitOperatorPower([NotNull] StandardLuaParser.OperatorPowerContext context);
+	void EnterNumber([NotNull] StandardLuaParser.NumberContext context);
+	void ExitNumber([NotNull] StandardLuaParser.NumberContext context);
+	void EnterString([NotNull] StandardLuaParser.StringContext context);
+	void ExitString([NotNull] StandardLuaParser.StringContext context);
+}
